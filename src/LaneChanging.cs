@@ -36,10 +36,9 @@ public class LaneChanging : MonoBehaviour {
     private float horizontal;
     private float resetAngel;
     /// <summary>
-    /// Static, so the level is shared by every instance and survives scene reloads. It is refilled
-    /// to 100 on a pickup and when the tank runs dry.
+    /// Starts full with each race. It is refilled to 100 on a pickup and when the tank runs dry.
     /// </summary>
-    private static float fuel = 100;
+    private float fuel = 100;
     private int rotateDirection = 1;
     /// <summary>
     /// Starts in last place of four and is written to PlayerPrefs "myPos" every frame.
@@ -354,10 +353,9 @@ public class LaneChanging : MonoBehaviour {
 
         if (trigger.transform.tag == "TurnCollider" )
         {
-            // resetVal is a single static written by every ResetCollider each frame; it does not
-            // belong to the trigger that was hit.
-            resetPosition = ResetCollider.resetVal;
-            Debug.Log(resetPosition = ResetCollider.resetVal);
+            // The direction comes from the ResetCollider on the trigger that was hit.
+            resetPosition = trigger.GetComponent<ResetCollider>().turn ? 1f : -1f;
+            Debug.Log(resetPosition);
             // Disabled so each turn trigger fires only once.
             trigger.gameObject.SetActive(false);
             turnAuto = true;
@@ -463,8 +461,8 @@ public class LaneChanging : MonoBehaviour {
 
             nozFlag = true;
             nozVal = 1.3f;
-            // A second pickup schedules another reset, but the first reset still fires 8 s after
-            // its own pickup.
+            // A second pickup cancels the pending reset, so the boost lasts 8 s from the last pickup.
+            CancelInvoke("ResetNOZVal");
             Invoke("ResetNOZVal", 8f);
 
             Debug.Log("NOZ");

@@ -25,7 +25,6 @@ public class RaceTests
         sun = Object.FindObjectOfType<Light>();
         gameplay = Object.FindObjectOfType<GameplayScript>();
         ads = Object.FindObjectOfType<GoogleMobileAdsDemoScript>();
-        Leave(Trigger("Fuel Can", "Fuel")); // the tank level is static: start full
     }
 
     static Collider Trigger(string name, string tag = "Untagged")
@@ -91,8 +90,9 @@ public class RaceTests
     [InlineData(false, 285f)]
     public void TurnTriggerTurnsTheMovingCarOnceInResetCollidersDirection(bool turn, float yaw)
     {
-        new GameObject("Lane Reset").AddComponent<ResetCollider>().turn = turn;
         Collider trigger = Trigger("Turn", "TurnCollider");
+        trigger.gameObject.AddComponent<ResetCollider>().turn = turn;
+        new GameObject("Next Turn").AddComponent<ResetCollider>().turn = !turn;
         Drive(0.05f, 1);
 
         Enter(trigger);
@@ -127,6 +127,11 @@ public class RaceTests
         for (int i = 0; i < 55; i++) Engine.Step(1);
         Assert.True(gameplay.gameButtons.activeSelf);
         Assert.Equal(1, ads.interstitialsAsked);
+
+        Engine.Reset(); // the race is loaded again: a full tank
+        RaceLevel.Build();
+        Engine.Step(1);
+        Assert.Equal(98f, PlayerPrefs.GetFloat("myFuel"), 2);
     }
 
     [Fact]

@@ -170,6 +170,9 @@ namespace UnityEngine
         /// <summary>Calls the method by name after delay seconds of game time.</summary>
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Engine.now + time));
 
+        /// <summary>Drops this behaviour's pending calls of the method.</summary>
+        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
+
         /// <summary>Runs the routine up to its first yield now, the rest in later frames.</summary>
         public void StartCoroutine(IEnumerator routine) => Engine.Resume(routine, this);
     }
