@@ -23,7 +23,7 @@ public class LaneChanging : MonoBehaviour {
 
     private bool turnAuto;
     private bool upButonDown;
-    private bool isKinamatic;
+    private bool isKinematic;
     private bool rotateCarAfterHit;
     private bool youlost;
     private bool nozFlag;
@@ -138,7 +138,7 @@ public class LaneChanging : MonoBehaviour {
         GetInPut();
         MoveCar();
         TurnCar();
-        IsKenamaticFunction();
+        IsKinematicFunction();
         AutoTurn();
 
         PlayerCarTurnReset();
@@ -576,41 +576,41 @@ public class LaneChanging : MonoBehaviour {
 
             Debug.Log("LeftSideCollider");
 
-            isKinamatic = true;
+            isKinematic = true;
             rotateDirection = -1;
             inputManager.accerlate = 0;
             nozFlag = false;
-            Invoke("ResetIsKenamtic", 1f);
+            Invoke("ResetIsKinematic", 1f);
         }
         else
         if (col.transform.tag == "RightSideCollider")
         {
 
             Debug.Log("RightSideCollider");
-            isKinamatic = true;
+            isKinematic = true;
             rotateDirection = 1;
             inputManager.accerlate = 0;
             nozFlag = false;
-            Invoke("ResetIsKenamtic", 1f);
+            Invoke("ResetIsKinematic", 1f);
         }else
         if (col.transform.tag == "Enemy")
         {
             Debug.Log(col.transform.tag);
             nozFlag = false;
-            isKinamatic = true;
+            isKinematic = true;
             rotateDirection = 0;
             inputManager.accerlate = 0;
 
-            Invoke("ResetIsKenamtic", .2f);
+            Invoke("ResetIsKinematic", .2f);
         }
 
 
     }
 
 
-    void ResetIsKenamtic() {
+    void ResetIsKinematic() {
 
-        isKinamatic = false;
+        isKinematic = false;
 
     }
 
@@ -618,9 +618,9 @@ public class LaneChanging : MonoBehaviour {
     /// While frozen, the push flag is raised again every step, so the push lasts at least as long
     /// as the freeze.
     /// </summary>
-    void IsKenamaticFunction() {
+    void IsKinematicFunction() {
 
-        if (isKinamatic)
+        if (isKinematic)
         {
             Debug.Log("***");
             car_RB.isKinematic = true;
@@ -628,7 +628,7 @@ public class LaneChanging : MonoBehaviour {
             rotateCarAfterHit = true;
 
         }else
-        if (isKinamatic == false)
+        if (isKinematic == false)
         {
 
             car_RB.isKinematic = false;
