@@ -24,7 +24,7 @@ public class LaneChanging : MonoBehaviour {
     private bool turnAuto;
     private bool upButonDown;
     private bool isKinematic;
-    private bool rotateCarAfterHit;
+    private bool pushCarAfterHit;
     private bool youlost;
     private bool nozFlag;
 
@@ -39,7 +39,7 @@ public class LaneChanging : MonoBehaviour {
     /// Starts full with each race. It is refilled to 100 on a pickup and when the tank runs dry.
     /// </summary>
     private float fuel = 100;
-    private int rotateDirection = 1;
+    private int pushDirection = 1;
     /// <summary>
     /// Starts in last place of four and is written to PlayerPrefs "myPos" every frame.
     /// </summary>
@@ -133,7 +133,7 @@ public class LaneChanging : MonoBehaviour {
         // in the same step.
         SpeedAccerlateTimer();
 
-        RotaeCarAfterHit();
+        PushCarAfterHit();
 
         GetInPut();
         MoveCar();
@@ -577,7 +577,7 @@ public class LaneChanging : MonoBehaviour {
             Debug.Log("LeftSideCollider");
 
             isKinematic = true;
-            rotateDirection = -1;
+            pushDirection = -1;
             inputManager.accerlate = 0;
             nozFlag = false;
             Invoke("ResetIsKinematic", 1f);
@@ -588,7 +588,7 @@ public class LaneChanging : MonoBehaviour {
 
             Debug.Log("RightSideCollider");
             isKinematic = true;
-            rotateDirection = 1;
+            pushDirection = 1;
             inputManager.accerlate = 0;
             nozFlag = false;
             Invoke("ResetIsKinematic", 1f);
@@ -598,7 +598,7 @@ public class LaneChanging : MonoBehaviour {
             Debug.Log(col.transform.tag);
             nozFlag = false;
             isKinematic = true;
-            rotateDirection = 0;
+            pushDirection = 0;
             inputManager.accerlate = 0;
 
             Invoke("ResetIsKinematic", .2f);
@@ -625,7 +625,7 @@ public class LaneChanging : MonoBehaviour {
             Debug.Log("***");
             car_RB.isKinematic = true;
             accerlate = 0;
-            rotateCarAfterHit = true;
+            pushCarAfterHit = true;
 
         }else
         if (isKinematic == false)
@@ -640,24 +640,21 @@ public class LaneChanging : MonoBehaviour {
     /// Moves 0.2 units per physics step. A reset is scheduled on every step the flag is up, and the
     /// earliest one to fire clears it.
     /// </summary>
-    void RotaeCarAfterHit() {
+    void PushCarAfterHit() {
 
-        if (rotateCarAfterHit)
+        if (pushCarAfterHit)
         {
             Debug.Log ("Rotate");
-            float t ;
 
-            if (rotateDirection == 1)
+            if (pushDirection == 1)
             {
-                t = -0.2f;
-                car_RB.MovePosition(transform.position + (transform.right * t));
+                car_RB.MovePosition(transform.position + (transform.right * -0.2f));
 
             }
             else
-            if (rotateDirection == -1)
+            if (pushDirection == -1)
             {
-                t = 0.2f;
-                car_RB.MovePosition(transform.position + (transform.right * t));
+                car_RB.MovePosition(transform.position + (transform.right * 0.2f));
             }else
             {
 
@@ -665,15 +662,15 @@ public class LaneChanging : MonoBehaviour {
 
             }
 
-            Invoke("ResetFlagRotaeCarAfterHit",.8f);
+            Invoke("ResetFlagPushCarAfterHit",.8f);
 
 
         }
 
     }
-    void ResetFlagRotaeCarAfterHit() {
+    void ResetFlagPushCarAfterHit() {
 
-        rotateCarAfterHit = false;
+        pushCarAfterHit = false;
 
 
     }
