@@ -22,7 +22,7 @@ public class LaneChanging : MonoBehaviour {
     public GameObject failtext;
 
     private bool turnAuto;
-    private bool upButonDown;
+    private bool upButtonDown;
     private bool isKinematic;
     private bool pushCarAfterHit;
     private bool youlost;
@@ -34,7 +34,7 @@ public class LaneChanging : MonoBehaviour {
     private float accerlate;
     private float vertical;
     private float horizontal;
-    private float resetAngel;
+    private float resetAngle;
     /// <summary>
     /// Starts full with each race. It is refilled to 100 on a pickup and when the tank runs dry.
     /// </summary>
@@ -135,7 +135,7 @@ public class LaneChanging : MonoBehaviour {
 
         PushCarAfterHit();
 
-        GetInPut();
+        GetInput();
         MoveCar();
         TurnCar();
         IsKinematicFunction();
@@ -164,7 +164,7 @@ public class LaneChanging : MonoBehaviour {
 
         }
 
-        // nozVal multiplies speed in GetInPut. Child index 1 of this car is shown only while
+        // nozVal multiplies speed in GetInput. Child index 1 of this car is shown only while
         // boosting, so the child order matters.
         if (nozVal <= 1.3f && nozFlag)
         {
@@ -229,12 +229,12 @@ public class LaneChanging : MonoBehaviour {
 
     void PlayerCarTurnReset() {
 
-        resetAngel = ResetCollider.angel;
+        resetAngle = ResetCollider.angle;
     
     }
 
 
-    void GetInPut() {
+    void GetInput() {
    
         // Example: a throttle of 2 with accerlateAmount 10 and no nitro gives 2 × 10 × 10 = 200
         // forward; nitro at 1.3 makes it 260.
@@ -275,7 +275,7 @@ public class LaneChanging : MonoBehaviour {
            
             Debug.Log(transform.eulerAngles.y);
 
-            if (resetAngel == 0f)
+            if (resetAngle == 0f)
             {
                 if (transform.eulerAngles.y > 1 && transform.eulerAngles.y < 60)
                 {
@@ -293,9 +293,9 @@ public class LaneChanging : MonoBehaviour {
 
 
             }else
-            if (resetAngel != 0f)
+            if (resetAngle != 0f)
             {
-                if (transform.eulerAngles.y > resetAngel + 1)
+                if (transform.eulerAngles.y > resetAngle + 1)
                 {
 
                     float t = -resetSpeed * Time.deltaTime;
@@ -303,7 +303,7 @@ public class LaneChanging : MonoBehaviour {
                     car_RB.MoveRotation(car_RB.rotation * t1);
                 }
                 else
-                if (transform.eulerAngles.y < resetAngel - 1)
+                if (transform.eulerAngles.y < resetAngle - 1)
                 {
 
                     float t = resetSpeed * Time.deltaTime;
@@ -488,24 +488,24 @@ public class LaneChanging : MonoBehaviour {
         if (Input.GetKeyDown(KeyCode.UpArrow))
         {
 
-            upButonDown = true;
+            upButtonDown = true;
         }
         else
         if (Input.GetKeyUp(KeyCode.UpArrow))
         {
 
-            upButonDown = false;
+            upButtonDown = false;
         }
 
 
 
-        if (accerlate <= accerlateAmount && upButonDown  )
+        if (accerlate <= accerlateAmount && upButtonDown  )
         {
             accerlate += Time.deltaTime * 1;
 
         }
 
-        if (accerlate >= 0 && upButonDown == false)
+        if (accerlate >= 0 && upButtonDown == false)
         {
             accerlate -= Time.deltaTime * 3;
 

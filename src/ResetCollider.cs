@@ -5,7 +5,7 @@ public class ResetCollider : MonoBehaviour {
     public static float resetVal = 0;
 
     public  bool turn;
-    public static float angel;
+    public static float angle;
 
     public  BoxCollider BC;
 
