@@ -28,7 +28,7 @@ public class LaneChanging : MonoBehaviour {
     private bool youlost;
     private bool nozFlag;
 
-    private float resetPosition;
+    private float autoTurnDirection;
     private float nozVal = 1;
 
     private float accerlate;
@@ -319,15 +319,15 @@ public class LaneChanging : MonoBehaviour {
     }
 
     /// <summary>
-    /// While turnAuto is set, the car yaws at resetSpeed toward the side given by resetPosition. At
-    /// 150 over the 0.5 s window, that is about 75 degrees.
+    /// While turnAuto is set, the car yaws at resetSpeed toward the side given by autoTurnDirection.
+    /// At 150 over the 0.5 s window, that is about 75 degrees.
     /// </summary>
     void AutoTurn() {
 
         if (turnAuto)
         {
 
-            if (resetPosition == -1 && vertical != 0)
+            if (autoTurnDirection == -1 && vertical != 0)
             {
                 Debug.Log("I am Here at -1");
                 float t = -resetSpeed * Time.deltaTime;
@@ -335,7 +335,7 @@ public class LaneChanging : MonoBehaviour {
                 car_RB.MoveRotation(car_RB.rotation * turnX);
             }
             else
-            if (resetPosition == 1 && vertical != 0)
+            if (autoTurnDirection == 1 && vertical != 0)
             {
                 Debug.Log("I am Here at +1");
                 float t = resetSpeed * Time.deltaTime;
@@ -354,8 +354,8 @@ public class LaneChanging : MonoBehaviour {
         if (trigger.transform.tag == "TurnCollider" )
         {
             // The direction comes from the ResetCollider on the trigger that was hit.
-            resetPosition = trigger.GetComponent<ResetCollider>().turn ? 1f : -1f;
-            Debug.Log(resetPosition);
+            autoTurnDirection = trigger.GetComponent<ResetCollider>().turn ? 1f : -1f;
+            Debug.Log(autoTurnDirection);
             // Disabled so each turn trigger fires only once.
             trigger.gameObject.SetActive(false);
             turnAuto = true;
