@@ -238,7 +238,7 @@ public class LaneChanging : MonoBehaviour {
    
         // Example: a throttle of 2 with accerlateAmount 10 and no nitro gives 2 × 10 × 10 = 200
         // forward; nitro at 1.3 makes it 260.
-        vertical = 1 * inputManager.accerlate * 10 * accerlateAmount * nozVal ;
+        vertical = inputManager.accerlate * 10 * accerlateAmount * nozVal ;
         // The keyboard axis and the on-screen steering add together.
         horizontal = Input.GetAxis("Horizontal") * turnSpeed + inputManager.rotation;
 
@@ -501,7 +501,7 @@ public class LaneChanging : MonoBehaviour {
 
         if (accerlate <= accerlateAmount && upButtonDown  )
         {
-            accerlate += Time.deltaTime * 1;
+            accerlate += Time.deltaTime;
 
         }
 
