@@ -16,7 +16,7 @@ public class InputManager : MonoBehaviour
     //adjustable inputs
     public float accerlateAmount = 4f;
     public float turnSpeed = 3f;
-    private float roateAmount = 3f;
+    private float rotateAmount = 3f;
 
 
     private bool RaceDown;
@@ -29,13 +29,13 @@ public class InputManager : MonoBehaviour
     {
 
         // Steering grows at turnSpeed per second while held. The limit is checked before adding,
-        // so it can pass ±roateAmount by one frame's step.
-        if (rotation <= roateAmount && rightButton)
+        // so it can pass ±rotateAmount by one frame's step.
+        if (rotation <= rotateAmount && rightButton)
         {
             rotation += Time.deltaTime * turnSpeed;
         }
 
-        if (rotation >= -roateAmount && leftButton)
+        if (rotation >= -rotateAmount && leftButton)
         {
             rotation -= Time.deltaTime * turnSpeed;
         }
