@@ -8,7 +8,7 @@ public class RampCamera : MonoBehaviour {
 
     bool rotateCam;
 
-    int r;
+    int spinDirection;
 
     public float rotateSpeed = 140;
 
@@ -26,13 +26,13 @@ public class RampCamera : MonoBehaviour {
         // gives 420 degrees.
         if (rotateCam)
         {
-            if (r == 0)
+            if (spinDirection == 0)
             {
 
                 camRotation.transform.Rotate(Vector3.up * Time.deltaTime * rotateSpeed);
             }
             else
-            if (r == 1)
+            if (spinDirection == 1)
             {
 
                 camRotation.transform.Rotate(Vector3.up * -Time.deltaTime *rotateSpeed);
@@ -46,8 +46,8 @@ public class RampCamera : MonoBehaviour {
     void OnTriggerExit(Collider col)
     {
 
-        // Integer Random.Range excludes its maximum, so r is 0 or 1 and picks the spin direction.
-        r = Random.Range(0, 2);
+        // Integer Random.Range excludes its maximum, so spinDirection is 0 or 1.
+        spinDirection = Random.Range(0, 2);
 
         CameraEffects();
 
