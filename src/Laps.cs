@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class Laps : MonoBehaviour {
 
-    float BusLaps;
+    float laps;
 
 	float minSpeed;
 	
@@ -28,17 +28,17 @@ public class Laps : MonoBehaviour {
     {   
         // Shown as a whole number out of 3, so a negative stored count displays as its absolute
         // value.
-        BusLaps = PlayerPrefs.GetInt("laps");
+        laps = PlayerPrefs.GetInt("laps");
 
-        if (BusLaps < 0)
+        if (laps < 0)
         {
 
-            BusLaps = BusLaps * -1; 
+            laps = laps * -1; 
         }  
 
-        lapsText.text =( (int)BusLaps) + "/3";
+        lapsText.text =( (int)laps) + "/3";
 
-        finalAngle =BusLaps / maxSpeed * maxAngle * 0.5f;
+        finalAngle =laps / maxSpeed * maxAngle * 0.5f;
     }
 
 

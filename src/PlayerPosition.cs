@@ -1,10 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class
- PlayerPosition : MonoBehaviour {
+public class PlayerPosition : MonoBehaviour {
 
-    float BusLaps;
+    float place;
 
     float minSpeed;
 
@@ -31,18 +30,18 @@ public class
         // The place is shown only in arcade mode (3); other modes show "...".
         if (mode == 3)
         {
-            BusLaps = PlayerPrefs.GetInt("myPos");
+            place = PlayerPrefs.GetInt("myPos");
 
-            if (BusLaps < 0)
+            if (place < 0)
             {
 
-                BusLaps = BusLaps * -1;
+                place = place * -1;
             }
 
             // Rendered as, for example, "2/4": the place out of four cars.
-            lapsText.text = ((int)BusLaps) + "/4";
+            lapsText.text = ((int)place) + "/4";
 
-            finalAngle = BusLaps / maxSpeed * maxAngle * 0.5f;
+            finalAngle = place / maxSpeed * maxAngle * 0.5f;
         }
         else
         {
